@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using Com.ValriLor.Common.Module;
 using Com.ValriLor.Common;
 using Com.ValriLor.Utils;
-using DevExpress.Data.Linq;
 using DevExpress.LookAndFeel;
 using System.Collections;
-using DevExpress.Skins;
 using System.Threading;
 
 namespace Com.ValriLor.FortunesTimer
@@ -27,9 +25,10 @@ namespace Com.ValriLor.FortunesTimer
         /// </summary>
         DateTime cDate = new DateTime(2011,7,21);
 
-        public SevenSegmentClock clock;
+        // Made before InitializeComponent, whose auto-scaling can already raise Resize.
+        public SevenSegmentClock clock = new SevenSegmentClock();
 
-        string xmlFile = Application.StartupPath + "\\FortunesTimer.xml";
+        string xmlFile = System.IO.Path.Combine(Application.StartupPath, "FortunesTimer.xml");
         string xmlUploadLogFile = "http://updates.example/upload/Xml/UpdateLog.xml";
         private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit riDate;
         private DevExpress.XtraBars.BarEditItem beDate;
@@ -45,7 +44,6 @@ namespace Com.ValriLor.FortunesTimer
             // show; a white ClockColor would make the clock invisible.
             TransparencyKey = this.BackColor;
 
-            clock = new SevenSegmentClock();
             clock.IsDrawShadow = false;
             clock.ClockColor = Color.Red;
             clock.SevenSegmentClockStyle = SevenSegmentClockStyle.TimeOnly;
@@ -56,6 +54,8 @@ namespace Com.ValriLor.FortunesTimer
             clock.MouseMove += new MouseEventHandler(FrmFortunesTimer_MouseMove);
             clock.MouseUp += new MouseEventHandler(FrmFortunesTimer_MouseUp);
             Controls.Add(clock);
+            // Above panel1, which would otherwise hide the clock's top.
+            clock.BringToFront();
 
             // 开始
             clock.Start();
@@ -286,7 +286,7 @@ namespace Com.ValriLor.FortunesTimer
             url = url.Replace("#mm#", dt.ToString("MM"));
             url = url.Replace("#dd#", dt.ToString("dd")); 
 
-            Process.Start(url);
+            UrlHelper.Open(url);
         }
 
         private void biExit_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Installs what the clock needs, builds it and starts it under Mono (on Xvfb where no display is set).
+set -eu
+cd "$(dirname "$0")"
+apt-get update && apt-get install -y --no-install-recommends mono-devel libmono-system-windows-forms4.0-cil libgdiplus xvfb xauth fonts-wqy-microhei
+dotnet build 002_ComValriLorFortunesTimer/ComValriLorFortunesTimer.csproj
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :99 -screen 0 1024x768x24 & export DISPLAY=:99
+fi
+export PATH="$PWD/stubs:$PATH"
+cd 002_ComValriLorFortunesTimer/bin/Debug/net48
+exec mono FortunesTimer.exe

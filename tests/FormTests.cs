@@ -1,0 +1,145 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Com.ValriLor.FortunesTimer;
+using Com.ValriLor.Utils;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The form reads FortunesTimer.xml beside the running exe: here the test host's folder.
+public class FormTests : IDisposable
+{
+    internal static readonly string XmlFile = Path.Combine(Application.StartupPath, "FortunesTimer.xml");
+    internal static readonly string Root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../..");
+    readonly string urls = Path.GetTempFileName();
+
+    public FormTests()
+    {
+        File.Copy(Path.Combine(Root, "002_ComValriLorFortunesTimer/FortunesTimer.xml"), XmlFile, true);
+        XmlHelper.Update(XmlFile, "/FortunesTimer/UploadDate", "", "2999-1-1");
+        string stubs = Path.GetFullPath(Path.Combine(Root, "stubs"));
+        Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
+        Environment.SetEnvironmentVariable("XDG_OPEN_LOG", urls);
+    }
+
+    public void Dispose() { File.Delete(XmlFile); }
+
+    internal static FrmFortunesTimer Start()
+    {
+        FrmFortunesTimer form = new FrmFortunesTimer();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    internal static object Call(object o, string method, params object[] args)
+    {
+        return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+    }
+
+    internal static object Field(object o, string name)
+    {
+        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    internal static ToolStripItemCollection RightClick(FrmFortunesTimer form)
+    {
+        Call(form, "FrmFortunesTimer_MouseUp", form.clock, new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0));
+        return ((ContextMenuStrip)Field(Field(form, "popupMenu1"), "menu")).Items;
+    }
+
+    [Fact]
+    public void StartShowsTheClockAsTheSettingsSay()
+    {
+        using (FrmFortunesTimer form = Start())
+        {
+            Assert.True(form.TopMost);
+            Assert.Equal(FormBorderStyle.None, form.FormBorderStyle);
+            Assert.Equal(Color.White, form.TransparencyKey);
+            Assert.Equal(new Rectangle(200, 150, 390, 100), form.Bounds);
+            Assert.Equal(0.8, form.Opacity);
+            Assert.Equal(Color.Red.ToArgb(), form.clock.ClockColor.ToArgb());
+            Assert.Equal(form.Size, form.clock.Size);
+            Assert.True(form.clock.Timer.Enabled);
+        }
+    }
+
+    [Fact]
+    public void RightClickShowsTheMenu()
+    {
+        using (FrmFortunesTimer form = Start())
+        {
+            var items = RightClick(form).Cast<ToolStripItem>();
+            Assert.Equal(new[] { "系统设置", "查看更新", "-", "交易日历", "-", "关闭" },
+                items.Select(i => i is ToolStripSeparator ? "-" : i.Text));
+        }
+    }
+
+    [Fact]
+    public void BrokerOpensItsCalendarForThePickedDate()
+    {
+        using (FrmFortunesTimer form = Start())
+        {
+            ToolStripMenuItem calendar = (ToolStripMenuItem)RightClick(form)[3];
+            ((DateTimePicker)((ToolStripControlHost)calendar.DropDownItems[0]).Control).Value = new DateTime(2024, 3, 5);
+            calendar.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "甲期货").PerformClick();
+
+            for (int i = 0; i < 50 && new FileInfo(urls).Length == 0; i++) Thread.Sleep(100);
+            Assert.Equal("http://calendar.example/a/20240305.html\n", File.ReadAllText(urls));
+        }
+    }
+
+    [Fact]
+    public void SettingsApplyAtOnceAndShowAtTheNextStart()
+    {
+        using (FrmFortunesTimer form = Start())
+        {
+            Call(form, "FrmFortunesTimer_DoubleClick", form.clock, EventArgs.Empty);
+            FrmOption option = Application.OpenForms.OfType<FrmOption>().Single();
+            Control[] edits = option.Controls[0].Controls.Cast<Control>().ToArray();
+            NumericUpDown[] numbers = edits.OfType<NumericUpDown>().ToArray();
+            numbers[0].Value = 50;
+            numbers[1].Value = 500;
+            numbers[2].Value = 80;
+            edits.OfType<Button>().First().BackColor = Color.Blue;
+            edits.OfType<CheckBox>().Single().Checked = false;
+            edits.OfType<ComboBox>().Single().SelectedIndex = 2;
+            form.Location = new Point(30, 40);
+            edits.OfType<Button>().Last().PerformClick();
+
+            Assert.True(option.IsDisposed);
+            Assert.Equal(new Size(500, 80), form.clock.Size);
+            Assert.Equal(Color.Blue.ToArgb(), form.clock.ClockColor.ToArgb());
+            Assert.Equal(2, form.AlarmMode);
+        }
+        using (FrmFortunesTimer form = Start())
+        {
+            Assert.Equal(new Rectangle(30, 40, 500, 80), form.Bounds);
+            Assert.Equal(0.5, form.Opacity);
+            Assert.Equal(Color.Blue.ToArgb(), form.clock.ClockColor.ToArgb());
+            Assert.False(form.TimeAlarm);
+            Assert.Equal(2, form.AlarmMode);
+        }
+    }
+
+    [Fact]
+    public void CloseEndsTheProgram()
+    {
+        FrmFortunesTimer form = new FrmFortunesTimer();
+        bool timedOut = false;
+        System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 10000 };
+        guard.Tick += (s, e) => { timedOut = true; form.Close(); };
+        form.Load += (s, e) => form.BeginInvoke((Action)(() => RightClick(form)[5].PerformClick()));
+        guard.Start();
+        Application.Run(form);
+        guard.Dispose();
+
+        Assert.False(timedOut);
+        Assert.True(form.IsDisposed);
+    }
+}
