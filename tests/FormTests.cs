@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Com.ValriLor.Common;
 using Com.ValriLor.FortunesTimer;
 using Com.ValriLor.Utils;
 using Xunit;
@@ -45,6 +48,22 @@ public class FormTests : IDisposable
     internal static object Field(object o, string name)
     {
         return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    internal static T WaitFor<T>(Func<T> found) where T : class
+    {
+        for (int i = 0; i < 100; i++)
+        {
+            try { T t = found(); if (t != null) return t; } catch (Exception) { }
+            Application.DoEvents();
+            Thread.Sleep(100);
+        }
+        return null;
+    }
+
+    static IEnumerable<Control> All(Control c)
+    {
+        return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
     }
 
     internal static ToolStripItemCollection RightClick(FrmFortunesTimer form)
@@ -89,8 +108,7 @@ public class FormTests : IDisposable
             ((DateTimePicker)((ToolStripControlHost)calendar.DropDownItems[0]).Control).Value = new DateTime(2024, 3, 5);
             calendar.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "甲期货").PerformClick();
 
-            for (int i = 0; i < 50 && new FileInfo(urls).Length == 0; i++) Thread.Sleep(100);
-            Assert.Equal("http://calendar.example/a/20240305.html\n", File.ReadAllText(urls));
+            Assert.Equal("http://calendar.example/a/20240305.html\n", WaitFor(() => File.ReadAllText(urls) == "" ? null : File.ReadAllText(urls)));
         }
     }
 
@@ -101,7 +119,7 @@ public class FormTests : IDisposable
         {
             Call(form, "FrmFortunesTimer_DoubleClick", form.clock, EventArgs.Empty);
             FrmOption option = Application.OpenForms.OfType<FrmOption>().Single();
-            Control[] edits = option.Controls[0].Controls.Cast<Control>().ToArray();
+            Control[] edits = All(option).ToArray();
             NumericUpDown[] numbers = edits.OfType<NumericUpDown>().ToArray();
             numbers[0].Value = 50;
             numbers[1].Value = 500;
@@ -141,5 +159,74 @@ public class FormTests : IDisposable
 
         Assert.False(timedOut);
         Assert.True(form.IsDisposed);
+    }
+
+    const string Release = "<ValriLor><FortunesTimer UpdateDay='{0}' Version='1.1' Title='新版' Info='说明' ImageUrl='' DownloadUrl='http://d' DetailUrl='http://e'/>"
+        + "<NewsList><News Title='一' Info='甲' ImageUrl='' DownloadUrl='d1' DetailUrl='e1'/><News Title='二' Info='乙' ImageUrl='' DownloadUrl='d2' DetailUrl='e2'/></NewsList></ValriLor>";
+    static readonly string MonthOn = DateTime.Today.AddMonths(1).ToString("yyyy-M-d");
+
+    static string UploadDate(string wanted)
+    {
+        return WaitFor(() => XmlHelper.Read(XmlFile, "/FortunesTimer/UploadDate", "") == wanted ? wanted : null);
+    }
+
+    static void CloseUpdateLog(string button)
+    {
+        XmlHelper.Update(XmlFile, "/FortunesTimer/UploadDate", "", "2011-7-21");
+        using (new LoopbackServer(string.Format(Release, "2011-7-22")))
+        using (Start())
+        {
+            UpdateLog dialog = WaitFor(() => Application.OpenForms.OfType<UpdateLog>().FirstOrDefault());
+            Assert.Contains("新版", All(dialog).Select(c => c.Text));
+            if (button == null) dialog.Invoke((Action)dialog.Close);
+            else dialog.Invoke((Action)All(dialog).OfType<Button>().Single(b => b.Text == button).PerformClick);
+            WaitFor(() => Application.OpenForms.OfType<UpdateLog>().Any() ? null : "");
+        }
+    }
+
+    [Fact]
+    public void IgnoringANewerReleaseMovesTheCheckAMonthOnAndClosingKeepsIt()
+    {
+        CloseUpdateLog("一个月后提醒");
+        Assert.Equal(MonthOn, UploadDate(MonthOn));
+        CloseUpdateLog(null);
+        Assert.Equal("2011-7-21", XmlHelper.Read(XmlFile, "/FortunesTimer/UploadDate", ""));
+    }
+
+    [Fact]
+    public void NoNewerReleaseOrNoServerMovesTheCheckAMonthOnWithoutADialog()
+    {
+        XmlHelper.Update(XmlFile, "/FortunesTimer/UploadDate", "", "2011-7-21");
+        using (new LoopbackServer(string.Format(Release, "2011-7-21")))
+        using (Start())
+            Assert.Equal(MonthOn, UploadDate(MonthOn));
+
+        XmlHelper.Update(XmlFile, "/FortunesTimer/UploadDate", "", "2011-7-21");
+        using (new LoopbackServer("").Stop())
+        using (Start())
+            Assert.Equal(MonthOn, UploadDate(MonthOn));
+        Assert.Empty(Application.OpenForms.OfType<UpdateLog>());
+    }
+
+    static string[] ShowNews(FrmFortunesTimer form)
+    {
+        RightClick(form)[1].PerformClick();
+        NewsList dialog = WaitFor(() => Application.OpenForms.OfType<NewsList>().FirstOrDefault());
+        string[] titles = (string[])dialog.Invoke((Func<string[]>)(() => All(dialog).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+        dialog.Invoke((Action)dialog.Close);
+        WaitFor(() => Application.OpenForms.OfType<NewsList>().Any() ? null : "");
+        return titles;
+    }
+
+    [Fact]
+    public void NewsListsEveryItemAndNothingWithTheServerDown()
+    {
+        using (FrmFortunesTimer form = Start())
+        {
+            using (new LoopbackServer(string.Format(Release, "2012-5-1")))
+                Assert.Equal(new[] { "一", "二" }, ShowNews(form));
+            using (new LoopbackServer("").Stop())
+                Assert.Empty(ShowNews(form));
+        }
     }
 }

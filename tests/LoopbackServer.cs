@@ -41,6 +41,13 @@ sealed class LoopbackServer : IDisposable
         catch (Exception) { }
     }
 
+    /// <summary>Refuses connections from now on, as a server that is down.</summary>
+    public LoopbackServer Stop()
+    {
+        listener.Stop();
+        return this;
+    }
+
     public void Dispose()
     {
         WebRequest.DefaultWebProxy = saved;

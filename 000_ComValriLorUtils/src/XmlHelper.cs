@@ -6,13 +6,17 @@ namespace Com.ValriLor.Utils
     /// </summary>
     public static class XmlHelper
     {
+        // 本地文件的读写互斥：更新检查线程写入时，界面线程可能正在读取
+        static readonly object fileLock = new object();
+
         /// <summary>
         /// 读取整个文件（本地路径或 http 地址）
         /// </summary>
         public static XmlDocument ReadAll(string file)
         {
             XmlDocument doc = new XmlDocument();
-            doc.Load(file);
+            if (file.StartsWith("http")) doc.Load(file);
+            else lock (fileLock) doc.Load(file);
             return doc;
         }
 
@@ -33,11 +37,14 @@ namespace Com.ValriLor.Utils
         /// </summary>
         public static void Update(string file, string xpath, string attribute, string value)
         {
-            XmlDocument doc = ReadAll(file);
-            XmlElement node = (XmlElement)doc.SelectSingleNode(xpath);
-            if (attribute == "") node.InnerText = value;
-            else node.SetAttribute(attribute, value);
-            doc.Save(file);
+            lock (fileLock)
+            {
+                XmlDocument doc = ReadAll(file);
+                XmlElement node = (XmlElement)doc.SelectSingleNode(xpath);
+                if (attribute == "") node.InnerText = value;
+                else node.SetAttribute(attribute, value);
+                doc.Save(file);
+            }
         }
     }
 }
