@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Installs what the clock needs, builds it and starts it under Mono (on Xvfb where no display is set),
-# with the stand-ins of stubs/: the update and news server behind http_proxy, and xdg-open.
+# with the stand-ins of stubs/: the update and news server behind http_proxy, xdg-open and the sound card.
 set -eu
 cd "$(dirname "$0")"
 apt-get update && apt-get install -y --no-install-recommends mono-devel libmono-system-windows-forms4.0-cil libgdiplus xvfb xauth fonts-wqy-microhei
@@ -10,6 +10,6 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 python3 stubs/update_server.py 8765 &
 trap 'kill $(jobs -p)' EXIT
-export http_proxy=http://127.0.0.1:8765 PATH="$PWD/stubs:$PATH"
+export http_proxy=http://127.0.0.1:8765 PATH="$PWD/stubs:$PATH" ALSA_CONFIG_PATH="/usr/share/alsa/alsa.conf:$PWD/stubs/asound.conf"
 cd 002_ComValriLorFortunesTimer/bin/Debug/net48
 mono FortunesTimer.exe

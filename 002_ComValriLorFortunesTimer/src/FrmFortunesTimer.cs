@@ -116,13 +116,11 @@ namespace Com.ValriLor.FortunesTimer
             TimeSpan t = TimeSpan.Parse(System.DateTime.Now.ToString("HH:mm:ss"));
 
             //自定义提醒
-            if (AlarmMode != 0 && clockList.ContainsKey(t))
+            if (AlarmMode != 0 && clockList.ContainsKey(t) && ((ClockModule)clockList[t]).IsEnable)
             {
                 // Kept in a field because MusicPlay reads it on another thread; a later alarm
                 // replaces it.
                 clockModule = (ClockModule)clockList[t];
-                // Returning here also skips the half-hour chime for this tick.
-                if (!clockModule.IsEnable) return;
 
                 // 提醒
                 Thread thread = new Thread(new ThreadStart(Beep));
