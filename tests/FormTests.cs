@@ -85,6 +85,11 @@ public class FormTests : IDisposable
             Assert.Equal(Color.Red.ToArgb(), form.clock.ClockColor.ToArgb());
             Assert.Equal(form.Size, form.clock.Size);
             Assert.True(form.clock.Timer.Enabled);
+            using (Bitmap drawn = new Bitmap(form.Width, form.Height))
+            {
+                form.clock.DrawToBitmap(drawn, new Rectangle(Point.Empty, drawn.Size));
+                Assert.Contains(Color.Red.ToArgb(), Enumerable.Range(0, drawn.Width).Select(x => drawn.GetPixel(x, drawn.Height / 2).ToArgb()));
+            }
         }
     }
 
