@@ -13,7 +13,7 @@ public class AlarmTests
 {
     static string[] Run(string alarmMode, string timeAlarm, string isEnable)
     {
-        string bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(bin, "../../../.."));
+        string bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(FormTests.Root);
         string xml = Path.Combine(bin, "FortunesTimer.xml"), sound = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         File.Copy(Path.Combine(root, "002_ComValriLorFortunesTimer/FortunesTimer.xml"), xml, true);
         XmlHelper.Update(xml, "/FortunesTimer/UploadDate", "", "2999-1-1");

@@ -10,7 +10,7 @@ sealed class LoopbackServer : IDisposable
 {
     readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
     readonly IWebProxy saved = WebRequest.DefaultWebProxy;
-    public string Body;
+    readonly string Body;
     public string LastRequest;
 
     public LoopbackServer(string body)
