@@ -118,8 +118,8 @@ namespace Com.ValriLor.FortunesTimer
             //自定义提醒
             if (AlarmMode != 0 && clockList.ContainsKey(t) && ((ClockModule)clockList[t]).IsEnable)
             {
-                // Kept in a field because MusicPlay reads it on another thread; a later alarm
-                // replaces it.
+                // Kept in a field for MusicPlay, which reads it as its thread starts, before a
+                // later alarm can replace it.
                 clockModule = (ClockModule)clockList[t];
 
                 // 提醒
@@ -161,10 +161,11 @@ namespace Com.ValriLor.FortunesTimer
         // 播放音乐
         void MusicPlay()
         {
+            string music = clockModule.Music;
             MusicHelper.PlayMusic(Application.StartupPath + "/Wav/Chimes.wav");
             // Gives the chime time to sound before the alarm music.
             System.Threading.Thread.Sleep(1200);
-            MusicHelper.PlayMusic(clockModule.Music);
+            MusicHelper.PlayMusic(music);
         }
 
         // 加载
