@@ -13,7 +13,7 @@ public class ModuleTests
     }
 
     [Fact]
-    public void ClockListKeepsFirstAlarmOfATimeEnablesOnlyOneAndStopsAtABadEntry()
+    public void ClockListKeepsFirstAlarmOfATimeEnablesOnlyOneAndSkipsABadEntry()
     {
         string file = Write(@"<FortunesTimer><ClockList>
 <Clock Name='开盘' Time='09:00:00' IsEnable='1' Music='a.wav'/>
@@ -24,16 +24,17 @@ public class ModuleTests
 </ClockList></FortunesTimer>");
         var list = new ClockListModule(file).GetSettings("/FortunesTimer/ClockList");
 
-        Assert.Equal(2, list.Count);
+        Assert.Equal(3, list.Count);
         var first = (ClockModule)list[TimeSpan.Parse("09:00:00")];
         Assert.Equal("开盘", first.Name);
         Assert.Equal("a.wav", first.Music);
         Assert.True(first.IsEnable);
         Assert.False(((ClockModule)list[TimeSpan.Parse("11:30:00")]).IsEnable);
+        Assert.True(list.ContainsKey(TimeSpan.Parse("15:00:00")));
     }
 
     [Fact]
-    public void CorpListMapsNamesToUrlsUntilAnEntryLacksOne()
+    public void CorpListMapsNamesToUrlsAndSkipsAnEntryWithoutOne()
     {
         string file = Write(@"<FortunesTimer><CorpList>
 <Corp Name='乙' Url='http://b/#yyyy#'/><Corp Name='甲' Url='http://a/#yyyy#'/><Corp Name='甲' Url='http://x'/>
@@ -41,8 +42,9 @@ public class ModuleTests
 </CorpList></FortunesTimer>");
         var list = new FuturesCorpListModule(file).GetSettings("/FortunesTimer/CorpList");
 
-        Assert.Equal(2, list.Count);
+        Assert.Equal(3, list.Count);
         Assert.Equal("http://a/#yyyy#", list["甲"]);
+        Assert.Equal("http://d", list["丁"]);
     }
 
     const string Release = @"<ValriLor><FortunesTimer UpdateDay='2012-3-5' Version='2.0' DownloadUrl='http://d' DetailUrl='http://e' Title='新版' Info='说明' ImageUrl='http://i'/>

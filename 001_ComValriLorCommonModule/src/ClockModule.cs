@@ -71,18 +71,18 @@ namespace Com.ValriLor.Common.Module
 
         public SortedList GetSettings(string nodeName)
         {
-            try
+            // Reads all alarms under the named node into ClockList, keyed and sorted by time
+            // of day. Entries stay in the same list across calls, so calling again only adds
+            // times not seen before. A missing file or node throws to the caller.
+            XmlNodeList sites = XmlHelper.ReadAll(ConfigFile).SelectSingleNode(nodeName).ChildNodes;
+            foreach (XmlNode site in sites)
             {
-                // Reads all alarms under the named node into ClockList, keyed and sorted by time
-                // of day. Entries stay in the same list across calls, so calling again only adds
-                // times not seen before.
-                XmlNodeList sites = XmlHelper.ReadAll(ConfigFile).SelectSingleNode(nodeName).ChildNodes;
-                foreach (XmlNode site in sites)
+                try
                 {
                     ClockModule clockConfig = new ClockModule();
                     clockConfig.Name = site.Attributes["Name"].Value;
                     // TimeSpan.Parse takes a value such as "09:30:00"; an unparsable value throws
-                    // and ends the whole read.
+                    // and skips this entry (as a comment or a missing attribute does).
                     clockConfig.Time = TimeSpan.Parse(site.Attributes["Time"].Value);
                     // Only the exact string "1" turns an alarm on; any other value, such as
                     // "true", leaves it off.
@@ -95,9 +95,9 @@ namespace Com.ValriLor.Common.Module
                         clockList.Add(clockConfig.Time, clockConfig);
                     }
                 }
-            }
-            catch (Exception)
-            {
+                catch (Exception)
+                {
+                }
             }
             return this.clockList;
         }

@@ -27,24 +27,24 @@ namespace Com.ValriLor.Common.Module
 
         /// <summary>
         /// Maps each broker Name to its Url, keyed and sorted by name. Entries build up across
-        /// calls, and the first Url seen for a name is kept.
+        /// calls, and the first Url seen for a name is kept. A missing file or node throws.
         /// </summary>
         public SortedList GetSettings(string nodeName)
         {
-            try 
+            XmlNodeList sites = XmlHelper.ReadAll(ConfigFile).SelectSingleNode(nodeName).ChildNodes;
+            foreach (XmlNode site in sites)
             {
-                XmlNodeList sites = XmlHelper.ReadAll(ConfigFile).SelectSingleNode(nodeName).ChildNodes;
-                foreach (XmlNode site in sites)
+                try 
                 {
-                    // An element without a Name or Url attribute throws, and the catch then stops
-                    // reading all later brokers.
+                    // An element without a Name or Url attribute, or a comment, throws and is
+                    // skipped; later brokers are still read.
                     if (!this.futuresCorpList.ContainsKey(site.Attributes["Name"].Value))
                     {
                         futuresCorpList.Add(site.Attributes["Name"].Value, site.Attributes["Url"].Value);
                     }
                 }
+                catch { }
             }
-            catch { }
             return this.futuresCorpList;
         }
 
