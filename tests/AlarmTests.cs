@@ -8,10 +8,11 @@ using Xunit;
 
 // Runs the clock itself with libfaketime, started three seconds before 09:30:00, with the first
 // alarm moved to 09:30:00, and names the sounds the stand-in sound card (stubs/asound.conf)
-// received by their rate: 8000 is Wav/Chimes.wav, 11025 the alarm's Music (tests/Music.wav).
+// received by their rate: 8000 is Wav/Chimes.wav, 11025 the alarm's Music (tests/Music.wav);
+// null where the clock had ended by then.
 public class AlarmTests
 {
-    static string[] Run(string alarmMode, string timeAlarm, string isEnable)
+    static string[] Run(string alarmMode, string timeAlarm, string isEnable, string music = "tests/Music.wav")
     {
         string bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(FormTests.Root);
         string xml = Path.Combine(bin, "FortunesTimer.xml"), sound = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -21,7 +22,7 @@ public class AlarmTests
         XmlHelper.Update(xml, "/FortunesTimer/TimeAlarm", "", timeAlarm);
         XmlHelper.Update(xml, "/FortunesTimer/ClockList/Clock", "Time", "09:30:00");
         XmlHelper.Update(xml, "/FortunesTimer/ClockList/Clock", "IsEnable", isEnable);
-        XmlHelper.Update(xml, "/FortunesTimer/ClockList/Clock", "Music", Path.Combine(root, "tests/Music.wav"));
+        XmlHelper.Update(xml, "/FortunesTimer/ClockList/Clock", "Music", Path.Combine(root, music));
 
         ProcessStartInfo start = new ProcessStartInfo("mono", "FortunesTimer.exe") { WorkingDirectory = bin, UseShellExecute = false };
         start.EnvironmentVariables["LD_PRELOAD"] = Directory.GetDirectories("/usr/lib", "*-linux-gnu")
@@ -32,6 +33,7 @@ public class AlarmTests
         using (Process clock = Process.Start(start))
         {
             Thread.Sleep(6000);
+            if (clock.HasExited) return null;
             clock.Kill();
         }
         return new[] { "8000", "11025" }.Where(rate => File.Exists(sound + "-" + rate + ".raw")).ToArray();
@@ -41,6 +43,12 @@ public class AlarmTests
     public void AnEnabledAlarmInMusicModePlaysTheChimeThenItsMusic()
     {
         Assert.Equal(new[] { "8000", "11025" }, Run("1", "0", "1"));
+    }
+
+    [Fact]
+    public void AnAlarmWhoseMusicIsMissingLeavesTheClockRunning()
+    {
+        Assert.Equal(new[] { "8000" }, Run("1", "0", "1", "tests/Missing.wav"));
     }
 
     [Fact]

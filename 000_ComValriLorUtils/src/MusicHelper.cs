@@ -1,3 +1,4 @@
+using System;
 using System.Media;
 namespace Com.ValriLor.Utils
 {
@@ -7,11 +8,15 @@ namespace Com.ValriLor.Utils
     public static class MusicHelper
     {
         /// <summary>
-        /// 开始播放 WAV 文件，不等待播放结束
+        /// 开始播放 WAV 文件，不等待播放结束；文件读不到时不播放
         /// </summary>
         public static void PlayMusic(string file)
         {
-            new SoundPlayer(file).Play();
+            SoundPlayer player = new SoundPlayer(file);
+            // Loaded here: a load failing inside Play() would end the program from a pool thread.
+            try { player.Load(); }
+            catch (Exception) { return; }
+            player.Play();
         }
     }
 }
