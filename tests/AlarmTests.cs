@@ -16,7 +16,7 @@ public class AlarmTests
     {
         string bin = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(FormTests.Root);
         string xml = Path.Combine(bin, "FortunesTimer.xml"), sound = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        File.Copy(Path.Combine(root, "002_ComValriLorFortunesTimer/FortunesTimer.xml"), xml, true);
+        File.Copy(Path.Combine(root, "ComValriLorFortunesTimer/FortunesTimer.xml"), xml, true);
         XmlHelper.Update(xml, "/FortunesTimer/UploadDate", "", "2999-1-1");
         XmlHelper.Update(xml, "/FortunesTimer/AlarmMode", "", alarmMode);
         XmlHelper.Update(xml, "/FortunesTimer/TimeAlarm", "", timeAlarm);

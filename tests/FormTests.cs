@@ -22,7 +22,7 @@ public class FormTests : IDisposable
 
     public FormTests()
     {
-        File.Copy(Path.Combine(Root, "002_ComValriLorFortunesTimer/FortunesTimer.xml"), XmlFile, true);
+        File.Copy(Path.Combine(Root, "ComValriLorFortunesTimer/FortunesTimer.xml"), XmlFile, true);
         XmlHelper.Update(XmlFile, "/FortunesTimer/UploadDate", "", "2999-1-1");
         string stubs = Path.GetFullPath(Path.Combine(Root, "stubs"));
         Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
