@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -15,21 +13,21 @@ namespace Com.ValriLor.FortunesTimer
 {
     public partial class FrmFortunesTimer : Form
     {
-        FrmOption f = null;
+        FrmOption frmOption = null;
         public bool TimeAlarm = false;
         public int AlarmMode = 0;      //0:无提醒 1:播放音乐 2:哔声
         public SortedList clockList = null;
         ClockModule clockModule = null;
         /// <summary>
-        /// Baseline compared with the server's UpdateDay.
+        /// This release's date, compared with the server's UpdateDay.
         /// </summary>
-        DateTime cDate = new DateTime(2011,7,21);
+        DateTime releaseDate = new DateTime(2011,7,21);
 
         // Made before InitializeComponent, whose auto-scaling can already raise Resize.
         public SevenSegmentClock clock = new SevenSegmentClock();
 
         string xmlFile = System.IO.Path.Combine(Application.StartupPath, "FortunesTimer.xml");
-        string xmlUploadLogFile = "http://updates.example/upload/Xml/UpdateLog.xml";
+        string xmlUpdateLogFile = "http://updates.example/upload/Xml/UpdateLog.xml";
         private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit riDate;
         private DevExpress.XtraBars.BarEditItem beDate;
         private DevExpress.XtraBars.BarSubItem biDate;
@@ -64,39 +62,36 @@ namespace Com.ValriLor.FortunesTimer
             clock.Timer.Tick += new EventHandler(TimerOnTick);
 
             //新线程检查更新
-            Thread thread = new Thread(new ThreadStart(UploadLog));
+            Thread thread = new Thread(new ThreadStart(CheckUpdate));
             // Background threads do not keep the process alive after exit.
             thread.IsBackground = true;
             thread.Start();
         }
 
-        private void UploadLog()
+        private void CheckUpdate()
         {
             // DateTime.Parse throws if the key is missing or empty.
             DateTime uploadDate = DateTime.Parse(XmlHelper.Read(xmlFile, "/FortunesTimer/UploadDate", ""));
 
             uploadDate = uploadDate.Date;
-            DateTime today = DateTime.Now;
-            if (today.Date < uploadDate) return;
+            if (DateTime.Today < uploadDate) return;
 
-            UpdateLogConfig api = new UpdateLogConfig(xmlUploadLogFile);
-            UpdateLogModule log = api.GetSettings("/ValriLor/FortunesTimer");
+            UpdateLogConfig updateLogConfig = new UpdateLogConfig(xmlUpdateLogFile);
+            UpdateLogModule log = updateLogConfig.GetSettings("/ValriLor/FortunesTimer");
 
-            // The dialog is offered only when the server's UpdateDay is later than cDate. Only an
+            // The dialog is offered only when the server's UpdateDay is later than releaseDate. Only an
             // Ignore result postpones the next check; any other result leaves the stored date, so
             // the check runs again next start.
-            if (log != null && log.UpdateDay > cDate)
+            if (log != null && log.UpdateDay > releaseDate)
             {
-                UpdateLog l = new UpdateLog(UserLookAndFeel.Default.SkinName,log);
-                DialogResult result = l.ShowDialog();
-                if (result == System.Windows.Forms.DialogResult.Ignore)
+                UpdateLog dialog = new UpdateLog(UserLookAndFeel.Default.SkinName,log);
+                DialogResult result = dialog.ShowDialog();
+                if (result == DialogResult.Ignore)
                 {
                     // 更新最新日期
-                    DateTime today1 = DateTime.Today;
-
                     // AddMonths clamps to the month's end, so the 31st plus one month gives the
                     // last day of a shorter month.
-                    uploadDate = today1.AddMonths(1);
+                    uploadDate = DateTime.Today.AddMonths(1);
                     // Written as "yyyy-M-d", which DateTime.Parse reads back at startup.
                     XmlHelper.Update(xmlFile, "/FortunesTimer/UploadDate", "", uploadDate.ToString("yyyy-M-d"));
                 }
@@ -113,7 +108,7 @@ namespace Com.ValriLor.FortunesTimer
         {
             // Formatting and re-parsing drops the milliseconds, so the time can match the
             // whole-second TimeSpan keys in clockList.
-            TimeSpan t = TimeSpan.Parse(System.DateTime.Now.ToString("HH:mm:ss"));
+            TimeSpan t = TimeSpan.Parse(DateTime.Now.ToString("HH:mm:ss"));
 
             //自定义提醒
             if (AlarmMode != 0 && clockList.ContainsKey(t) && ((ClockModule)clockList[t]).IsEnable)
@@ -147,9 +142,9 @@ namespace Com.ValriLor.FortunesTimer
         // 计算机哔声
         private void Beep()
         {
-            System.Console.Beep(1500, 150);
+            Console.Beep(1500, 150);
             Thread.Sleep(100);
-            System.Console.Beep(1500, 500);
+            Console.Beep(1500, 500);
         }
 
         // 程序哔声
@@ -164,7 +159,7 @@ namespace Com.ValriLor.FortunesTimer
             string music = clockModule.Music;
             MusicHelper.PlayMusic(Application.StartupPath + "/Wav/Chimes.wav");
             // Gives the chime time to sound before the alarm music.
-            System.Threading.Thread.Sleep(1200);
+            Thread.Sleep(1200);
             MusicHelper.PlayMusic(music);
         }
 
@@ -181,15 +176,15 @@ namespace Com.ValriLor.FortunesTimer
         // 加载提醒列表
         private void InitClockList()
         {
-            ClockListModule clock = new ClockListModule(xmlFile);
-            clockList = clock.GetSettings("/FortunesTimer/ClockList");
+            ClockListModule clockListModule = new ClockListModule(xmlFile);
+            clockList = clockListModule.GetSettings("/FortunesTimer/ClockList");
         }
 
         // 加载皮肤
         private void InitSkins()
         {
             // 皮肤换肤
-            UserLookAndFeel.Default.SetSkinStyle(XmlHelper.Read(xmlFile, "/FortunesTimer/SkinName", "")); ;
+            UserLookAndFeel.Default.SetSkinStyle(XmlHelper.Read(xmlFile, "/FortunesTimer/SkinName", ""));
             UserLookAndFeel.Default.UseDefaultLookAndFeel = true;
         }
 
@@ -204,7 +199,7 @@ namespace Com.ValriLor.FortunesTimer
             Height = int.Parse(XmlHelper.Read(xmlFile, "/FortunesTimer/LastSize", "Height"));
             Opacity = double.Parse(XmlHelper.Read(xmlFile, "/FortunesTimer/Opacity", ""));
 
-            TimeAlarm = (XmlHelper.Read(xmlFile, "/FortunesTimer/TimeAlarm", "") == "1") ? true : false;
+            TimeAlarm = XmlHelper.Read(xmlFile, "/FortunesTimer/TimeAlarm", "") == "1";
             AlarmMode = int.Parse(XmlHelper.Read(xmlFile, "/FortunesTimer/AlarmMode", ""));
             // Stored as an ARGB integer.
             clock.ClockColor = Color.FromArgb(int.Parse(XmlHelper.Read(xmlFile, "/FortunesTimer/ClockColor", "")));
@@ -301,10 +296,10 @@ namespace Com.ValriLor.FortunesTimer
         private void showOption()
         {
             // Reuses one options window and creates a new one once it has been closed.
-            if(f==null || f.IsDisposed)
-                f = new FrmOption(this, xmlFile);
+            if(frmOption==null || frmOption.IsDisposed)
+                frmOption = new FrmOption(this, xmlFile);
 
-            f.Show();
+            frmOption.Show();
         }
 
         private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -325,8 +320,8 @@ namespace Com.ValriLor.FortunesTimer
         {
             News news = new News();
             SortedList newslist = news.GetSettings("/ValriLor/NewsList");
-            NewsList n = new NewsList(UserLookAndFeel.Default.SkinName, newslist);
-            n.ShowDialog();
+            NewsList dialog = new NewsList(UserLookAndFeel.Default.SkinName, newslist);
+            dialog.ShowDialog();
         }
     }
 }
