@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Com.ValriLor.Utils;
 using System.Xml;
 using System.Collections;
@@ -86,7 +85,7 @@ namespace Com.ValriLor.Common.Module
                     clockConfig.Time = TimeSpan.Parse(site.Attributes["Time"].Value);
                     // Only the exact string "1" turns an alarm on; any other value, such as
                     // "true", leaves it off.
-                    clockConfig.IsEnable =(site.Attributes["IsEnable"].Value == "1"? true :false);
+                    clockConfig.IsEnable = site.Attributes["IsEnable"].Value == "1";
                     clockConfig.Music = site.Attributes["Music"].Value;
                     // Only one alarm per time is kept: the first one wins and later duplicates are
                     // skipped without error.

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Com.ValriLor.Utils;
 using System.Xml;
 using System.Collections;

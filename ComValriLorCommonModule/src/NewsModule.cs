@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Com.ValriLor.Utils;
 using System.Xml;
 using System.Collections;
@@ -78,17 +77,17 @@ namespace Com.ValriLor.Common.Module
                 XmlNodeList sites = XmlHelper.ReadAll(NewsFile).SelectSingleNode(nodeName).ChildNodes;
                 foreach (XmlNode site in sites)
                 {
-                    NewsModule Aconfig = new NewsModule();
+                    NewsModule news = new NewsModule();
                     // Every child element needs all five attributes; a missing one throws and
                     // stops the loop, so later entries are lost too.
-                    Aconfig.Title = site.Attributes["Title"].Value;
-                    Aconfig.Info = site.Attributes["Info"].Value;
-                    Aconfig.ImageUrl = site.Attributes["ImageUrl"].Value;
-                    Aconfig.DownloadUrl = site.Attributes["DownloadUrl"].Value;
-                    Aconfig.DetailUrl = site.Attributes["DetailUrl"].Value;
+                    news.Title = site.Attributes["Title"].Value;
+                    news.Info = site.Attributes["Info"].Value;
+                    news.ImageUrl = site.Attributes["ImageUrl"].Value;
+                    news.DownloadUrl = site.Attributes["DownloadUrl"].Value;
+                    news.DetailUrl = site.Attributes["DetailUrl"].Value;
                     // SortedList.Add throws on a duplicate Title, which also ends reading and
                     // drops all later announcements.
-                    configList.Add(Aconfig.Title, Aconfig);
+                    configList.Add(news.Title, news);
                 }
             }
             catch (Exception)

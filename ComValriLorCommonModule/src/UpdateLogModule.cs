@@ -48,27 +48,27 @@ namespace Com.ValriLor.Common.Module
         /// <param name="nodeName">nodeName</param>
         public UpdateLogModule GetSettings(string nodeName)
         {
-            UpdateLogModule Aconfig = new UpdateLogModule();
+            UpdateLogModule updateLog = new UpdateLogModule();
             try
             {
                 // Reads attributes from the named node itself, not from its children, so only one
                 // release is described.
-                XmlNode sites = XmlHelper.ReadAll(ConfigFile).SelectSingleNode(nodeName);
+                XmlNode node = XmlHelper.ReadAll(ConfigFile).SelectSingleNode(nodeName);
                 // DateTime.Parse uses the current culture, so how the date is read depends on the
                 // machine's regional settings.
-                Aconfig.UpdateDay = DateTime.Parse(sites.Attributes["UpdateDay"].Value);
-                Aconfig.Version = sites.Attributes["Version"].Value;
-                Aconfig.DownloadUrl = sites.Attributes["DownloadUrl"].Value;
-                Aconfig.DetailUrl = sites.Attributes["DetailUrl"].Value;
-                Aconfig.Title = sites.Attributes["Title"].Value;
-                Aconfig.Info = sites.Attributes["Info"].Value;
-                Aconfig.ImageUrl = sites.Attributes["ImageUrl"].Value;
+                updateLog.UpdateDay = DateTime.Parse(node.Attributes["UpdateDay"].Value);
+                updateLog.Version = node.Attributes["Version"].Value;
+                updateLog.DownloadUrl = node.Attributes["DownloadUrl"].Value;
+                updateLog.DetailUrl = node.Attributes["DetailUrl"].Value;
+                updateLog.Title = node.Attributes["Title"].Value;
+                updateLog.Info = node.Attributes["Info"].Value;
+                updateLog.ImageUrl = node.Attributes["ImageUrl"].Value;
             }
             catch (Exception)
             {
                 return null;
             }
-            return Aconfig;
+            return updateLog;
         }
     }
 }
