@@ -249,8 +249,8 @@ namespace Com.ValriLor.FortunesTimer
         // 交易日历
         public void InitJiaoYiRiLi()
         {
-             // Same format that OnJiaoYiRiLiItemClick parses back.
-             beDate.EditValue = DateTime.Now.ToString("yyyy-M-d");
+            // Same format that OnJiaoYiRiLiItemClick parses back.
+            beDate.EditValue = DateTime.Now.ToString("yyyy-M-d");
             // 日期选择
             biDate.Reset();
 
@@ -278,7 +278,7 @@ namespace Com.ValriLor.FortunesTimer
             // Month and day are zero-padded, so March 5 gives "03" and "05".
             url = url.Replace("#yyyy#", dt.Year.ToString());
             url = url.Replace("#mm#", dt.ToString("MM"));
-            url = url.Replace("#dd#", dt.ToString("dd")); 
+            url = url.Replace("#dd#", dt.ToString("dd"));
 
             UrlHelper.Open(url);
         }
